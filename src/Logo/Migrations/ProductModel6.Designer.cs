@@ -1,0 +1,27 @@
+namespace Logo.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class ProductModel6 : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(ProductModel6));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "202010050247471_ProductModel6"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}
