@@ -1,4 +1,3 @@
-using Logo.Logic;
 using System;
 using System.Web;
 using System.Web.Mvc;

@@ -8,7 +8,7 @@ using Evtetor.Models;
 
 namespace Evtetor.Controllers
 {
-    [FilterConfig.CheckLoginStatusAttribute]
+    [FilterConfig.CheckLoginStatus]
     public class SliderController : Controller
     {
         public dbContext db = new dbContext();
