@@ -40,6 +40,12 @@ public class Site
         return (response.RequestMessage.RequestUri.PathAndQuery, await response.Content.ReadAsStringAsync());
     }
 
+    public async Task SignInAdmin()
+    {
+        var (url, _) = await Post("/Admin/Index", ("LoginName", "admin"), ("LoginPassword", "admin123"));
+        Assert.DoesNotContain("/Admin", url);
+    }
+
     public static object Scalar(string sql, params (string Name, object Value)[] args)
     {
         using var con = new MySqlConnection("server=127.0.0.1;port=3307;database=evtetor;uid=evtetor;pwd=evtetor");
