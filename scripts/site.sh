@@ -18,6 +18,7 @@ install_packages() {
     command -v mariadbd >/dev/null || missing="$missing mariadb-server"
     command -v wkhtmltopdf >/dev/null || missing="$missing wkhtmltopdf"
     command -v npm >/dev/null || missing="$missing npm"
+    command -v curl >/dev/null || missing="$missing curl"
     if [ -n "$missing" ]; then
         apt-get update -q
         DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
