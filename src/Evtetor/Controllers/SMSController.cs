@@ -196,7 +196,7 @@ namespace Evtetor.Controllers
         {
             dbContext context = new dbContext();
             var Customerdetails = (from d in context.CustomerModels
-                               .Where(x => x.CustomerName.IndexOf(Prefix) >= 0)
+                               .Where(x => x.CustomerName.Contains(Prefix))
                                    select new { Text = d.Mobile, Value = d.CustomerName }).ToList();
             context.Dispose();
             return Json(Customerdetails, JsonRequestBehavior.AllowGet);
@@ -206,7 +206,7 @@ namespace Evtetor.Controllers
         {
             dbContext context = new dbContext();
             var Customerdetails = (from d in context.ProductModels
-                               .Where(x => x.ProductName.IndexOf(Prefix) >= 0)
+                               .Where(x => x.ProductName.Contains(Prefix))
                                    select new { Text = d.ProductID, Value = d.ProductName }).ToList();
             context.Dispose();
             return Json(Customerdetails, JsonRequestBehavior.AllowGet);
