@@ -1,4 +1,5 @@
 using System.Data.Entity;
+using System.Data.Entity.Infrastructure.Interception;
 
 namespace Evtetor.Models
 {
@@ -7,6 +8,7 @@ namespace Evtetor.Models
         static dbContext()
         {
             Database.SetInitializer(new dbInitializer());
+            DbInterception.Add(new LikeParameterInterceptor());
         }
 
         public dbContext() : base("name=dbContext")
