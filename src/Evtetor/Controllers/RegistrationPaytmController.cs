@@ -86,7 +86,7 @@ namespace Evtetor.Controllers
             parameters.Add("ORDER_ID", orderId);
             parameters.Add("INDUSTRY_TYPE_ID", MERC_UNQ_REF);
             parameters.Add("TXN_AMOUNT", amount);
-            String PAYTM_URL = "https://securegw.paytm.in/order/process";
+            String PAYTM_URL = System.Configuration.ConfigurationManager.AppSettings["PaytmGateway"] + "/order/process";
 
 
             try
@@ -175,11 +175,11 @@ namespace Evtetor.Controllers
                             twentetwenty.SaveChanges();
                         }
                     }
-                    string message1 = "http://sms.kutility.com/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=Dear " + regis.CustomerName + ", Thank You, You are successfully registered with Greenleaf Medicals Your registrationID is " + regis.ReferalCode + " For any query contact us https://www.greenleafmedicals.example/Home/Contact&template_id=1207162123568034775";
+                    string message1 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=Dear " + regis.CustomerName + ", Thank You, You are successfully registered with Greenleaf Medicals Your registrationID is " + regis.ReferalCode + " For any query contact us https://www.greenleafmedicals.example/Home/Contact&template_id=1207162123568034775";
 
                     TextLib.SendSMS(message1);
 
-                    string message2 = "http://sms.kutility.com/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=" + regis.CustomerName + ", Registered with us, Membership ID: " + regis.ReferalCode + " and receipt Amount Rs " + subject + " - Greenleaf Medicals.&template_id=1207162166301357609";
+                    string message2 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=" + regis.CustomerName + ", Registered with us, Membership ID: " + regis.ReferalCode + " and receipt Amount Rs " + subject + " - Greenleaf Medicals.&template_id=1207162166301357609";
                     TextLib.SendSMS(message2);
 
                     return RedirectToAction("Success");
@@ -244,7 +244,7 @@ namespace Evtetor.Controllers
 
             string post_data = JsonConvert.SerializeObject(body);
 
-            string url = "https://securegw-stage.paytm.in/theia/api/v1/initiateTransaction?mid=YOUR_PAYTM_STAGING_MID" + "&orderId=" + oid;
+            string url = System.Configuration.ConfigurationManager.AppSettings["PaytmGateway"] + "/theia/api/v1/initiateTransaction?mid=YOUR_PAYTM_STAGING_MID" + "&orderId=" + oid;
 
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(url);
             webRequest.Method = "POST";
