@@ -79,6 +79,7 @@ namespace Logo.Controllers
                         STran.Amount = Convert.ToDouble(row["Amount"].ToString());
                         STran.GSTSlab = Convert.ToDouble(row["GSTSlab"].ToString());
                         STran.GSTAmount = Convert.ToDouble(row["GSTAmount"].ToString());
+                        STran.ItemType = row["ItemType"].ToString();
                         db.SalesTransModels.Add(STran);
                         db.SaveChanges();
                     }
@@ -359,6 +360,7 @@ namespace Logo.Controllers
                     STran.Amount = Convert.ToDouble(row["Amount"].ToString());
                     STran.GSTSlab = Convert.ToDouble(row["GSTSlab"].ToString());
                     STran.GSTAmount = Convert.ToDouble(row["GSTAmount"].ToString());
+                    STran.ItemType = row["ItemType"].ToString();
                     db.SalesTransModels.Add(STran);
                     db.SaveChanges();
                 }
