@@ -369,7 +369,7 @@ namespace Logo.Controllers
         public JsonResult GetSaleNo(int CompID)
         {
             string itmName = DataLib.GetCellItems("Select InvoicePrefix from CompanyModels where CompanyID = " + CompID.ToString() + "");
-            int Maxbill = db.SalesModels.Where(x => x.SalesID == CompID).DefaultIfEmpty().Max(x => x == null ? 0 : x.SalesID);
+            int Maxbill = db.SalesModels.Where(x => x.CompanyID == CompID).DefaultIfEmpty().Max(x => x == null ? 0 : x.SalesID);
             Maxbill++;
             var serialNo = "Inv/" + itmName + "/" + Maxbill.ToString();
             return Json(serialNo, JsonRequestBehavior.AllowGet);
