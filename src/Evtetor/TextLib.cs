@@ -142,6 +142,7 @@ namespace Evtetor
 
         public static void CSHTMLtoHTML(string url, string path)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (WebClient client = new WebClient())
             {
                 client.Encoding = System.Text.Encoding.UTF8;
