@@ -79,6 +79,7 @@ namespace Logo.Controllers
                         STran.Amount = Convert.ToDouble(row["Amount"].ToString());
                         STran.GSTSlab = Convert.ToDouble(row["GSTSlab"].ToString());
                         STran.GSTAmount = Convert.ToDouble(row["GSTAmount"].ToString());
+                        STran.ItemType = row["ItemType"].ToString();
                         db.SalesTransModels.Add(STran);
                         db.SaveChanges();
                     }
@@ -359,6 +360,7 @@ namespace Logo.Controllers
                     STran.Amount = Convert.ToDouble(row["Amount"].ToString());
                     STran.GSTSlab = Convert.ToDouble(row["GSTSlab"].ToString());
                     STran.GSTAmount = Convert.ToDouble(row["GSTAmount"].ToString());
+                    STran.ItemType = row["ItemType"].ToString();
                     db.SalesTransModels.Add(STran);
                     db.SaveChanges();
                 }
@@ -367,7 +369,7 @@ namespace Logo.Controllers
         public JsonResult GetSaleNo(int CompID)
         {
             string itmName = DataLib.GetCellItems("Select InvoicePrefix from CompanyModels where CompanyID = " + CompID.ToString() + "");
-            int Maxbill = db.SalesModels.Where(x => x.SalesID == CompID).DefaultIfEmpty().Max(x => x == null ? 0 : x.SalesID);
+            int Maxbill = db.SalesModels.Where(x => x.CompanyID == CompID).DefaultIfEmpty().Max(x => x == null ? 0 : x.SalesID);
             Maxbill++;
             var serialNo = "Inv/" + itmName + "/" + Maxbill.ToString();
             return Json(serialNo, JsonRequestBehavior.AllowGet);
