@@ -29,17 +29,17 @@ namespace Evtetor.Controllers
         }
         public JsonResult CountryAutoComplete(string Prefix)
         {
-            var country = (from x in db.CountryModels where x.CountryName.IndexOf(Prefix) >= 0 select new { x.CountryID, x.CountryName }).ToList();
+            var country = (from x in db.CountryModels where x.CountryName.Contains(Prefix) select new { x.CountryID, x.CountryName }).ToList();
             return Json(country, JsonRequestBehavior.AllowGet);
         }
         public JsonResult StateAutoComplete(string Prefix)
         {
-            var state = (from x in db.StateModels where x.StateName.IndexOf(Prefix) == 0 select new { x.StateID, x.StateName }).ToList();
+            var state = (from x in db.StateModels where x.StateName.StartsWith(Prefix) select new { x.StateID, x.StateName }).ToList();
             return Json(state, JsonRequestBehavior.AllowGet);
         }
         public JsonResult CityAutoComplete(string Prefix)
         {
-            var city = (from x in db.CityModels where x.CityName.IndexOf(Prefix) == 0 select new { x.CityID, x.CityName }).ToList();
+            var city = (from x in db.CityModels where x.CityName.StartsWith(Prefix) select new { x.CityID, x.CityName }).ToList();
             return Json(city, JsonRequestBehavior.AllowGet);
 
         }
@@ -47,7 +47,7 @@ namespace Evtetor.Controllers
         [HttpPost]
         public JsonResult ProductAutoComplete(string Prefix)
         {
-            var product = (from x in db.ProductModels where x.ProductName.IndexOf(Prefix) >= 0 select new { x.ProductID, x.ProductName }).ToList();
+            var product = (from x in db.ProductModels where x.ProductName.Contains(Prefix) select new { x.ProductID, x.ProductName }).ToList();
             return Json(product);
 
         }
