@@ -9,8 +9,8 @@ public class HomeTests
     {
         var site = new Site();
         await site.Get("/");
-        Site.Scalar("INSERT INTO ProductModels (ProductID, ProductName, CategoryID, BrandID, UnitID, GSTSlabID, Rate, MRPRate, DeliveryCharge, IsNew, IsSeal, `View`, `Like`, DisLike, Rating, Picture) VALUES (901, 'Arranged Syrup', 1, 1, 3, 2, 120, 150, 0, 0, 0, 0, 0, 0, 0, 'No')");
-        Site.Scalar("INSERT INTO ProductArrangeModels (ProductID) VALUES (901)");
+        Site.Scalar("INSERT INTO ProductModels (ProductID, ProductName, CategoryID, BrandID, UnitID, GSTSlabID, Rate, MRPRate, DeliveryCharge, IsNew, IsSeal, `View`, `Like`, DisLike, Rating, Picture) VALUES (9901, 'Arranged Syrup', 1, 1, 3, 2, 120, 150, 0, 0, 0, 0, 0, 0, 0, 'No')");
+        Site.Scalar("INSERT INTO ProductArrangeModels (ProductID) VALUES (9901)");
         long visits = Site.Count("SELECT COUNT(*) FROM VisiterModels");
 
         var (_, body) = await site.Get("/Home/Index");
