@@ -439,6 +439,7 @@ namespace Evtetor.Controllers
                         double iamount = iQty * irate;
                         dr["Quantity"] = iQty;
                         dr["Amount"] = iamount;
+                        dr["GSTAmount"] = (iamount * Convert.ToDouble(dr["GSTSlab"].ToString())) / 100;
                     }
                 }
                 ShopTrans.AcceptChanges();
