@@ -7,6 +7,7 @@ namespace Evtetor.Models
         static dbContext()
         {
             Database.SetInitializer(new dbInitializer());
+            System.Data.Entity.Infrastructure.Interception.DbInterception.Add(new LikeParameterInterceptor());
         }
 
         public dbContext() : base("name=dbContext")
