@@ -224,10 +224,55 @@ namespace Evtetor.Controllers
                 Session["CustomerID"] = newcustid;
                 Session["Amount"] = FinalAmount;
                 Session["LoginError"] = "";
-                return RedirectToAction("initiate", "Paytm");
+                return RedirectToAction("Initiate", "Instamojo");
 
             }
 
+        }
+
+        [HttpPost]
+        public ActionResult CustomerLogin(FormCollection form)
+        {
+            string mobile = form["Mobile"];
+            string password = form["Password"];
+            CustomerModel cust = db.CustomerModels.Where(x => x.Mobile == mobile && x.Password == password).FirstOrDefault();
+            if (cust == null)
+            {
+                Session["LoginError"] = "Wrong mobile or password";
+                return RedirectToAction("DeliveryDetails", "Home");
+            }
+            Session["cLoginStatus"] = "Yes";
+            Session["CustomerID"] = cust.CustomerID;
+            return RedirectToAction("DeliveryDetails", "Home");
+        }
+
+        [HttpPost]
+        public ActionResult CustomerSignUp(FormCollection form)
+        {
+            if (DataLib.IsDuplicate("CustomerModels", "Mobile", form["Mobile"]))
+            {
+                Session["LoginError"] = "This mobile is already registered, please sign in";
+                return RedirectToAction("DeliveryDetails", "Home");
+            }
+            string code = form["CaptchaCode"];
+            string currentcode = Session["CaptchaCode"].ToString();
+            if (currentcode != code)
+            {
+                Session["LoginError"] = "Wrong captcha code";
+                return RedirectToAction("DeliveryDetails", "Home");
+            }
+            CustomerModel cust = new CustomerModel();
+            int maxid = (from r in db.CustomerModels.DefaultIfEmpty() select r == null ? 0 : r.CustomerID).Max();
+            cust.CustomerID = maxid + 1;
+            cust.CustomerName = form["CustomerName"];
+            cust.Mobile = form["Mobile"];
+            cust.Email = form["Email"];
+            cust.Password = form["Password"];
+            db.CustomerModels.Add(cust);
+            db.SaveChanges();
+            Session["cLoginStatus"] = "Yes";
+            Session["CustomerID"] = cust.CustomerID;
+            return RedirectToAction("DeliveryDetails", "Home");
         }
 
         #region Registration
