@@ -75,6 +75,25 @@ public class SaleTests
     }
 
     [Fact]
+    public async Task EditRefusedForAMissingCustomerKeepsTheTypedDateAndSerial()
+    {
+        var site = await SignedIn();
+        int id = await NewSale(site, (910, 1, 50, "P"));
+        string serialNo = SerialNo(id);
+        await site.Get($"/Sale/Edit/{id}");
+        (string, string)[] form = { ("SalesID", id.ToString()), ("SalesDate", "2026-11-30"), ("CompanyID", "1"), ("SerialNo", serialNo), ("DeliveryValue", "0") };
+
+        var (_, refused) = await site.Post("/Sale/Edit", form.Append(("CustomerID", "")).ToArray());
+        Assert.Contains("value=\"2026-11-30\"", refused);
+        Assert.Contains($"value=\"{serialNo}\"", refused);
+        var (url, _) = await site.Post("/Sale/Edit", form.Append(("CustomerID", "913")).ToArray());
+
+        Assert.EndsWith("/Sale", url);
+        Assert.Equal("2026-11-30", Convert.ToDateTime(Site.Scalar("SELECT SalesDate FROM SalesModels WHERE SalesID = @id", ("@id", id))).ToString("yyyy-MM-dd"));
+        Assert.Equal(serialNo, SerialNo(id));
+    }
+
+    [Fact]
     public async Task DeleteRemovesTheSaleItsLinesAndPayments()
     {
         var site = await SignedIn();

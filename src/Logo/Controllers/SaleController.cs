@@ -87,7 +87,7 @@ namespace Logo.Controllers
                 return RedirectToAction("Index");
             }
             ViewBag.TransLocalData = string.Format("LoadTransLocalData();");
-            return View();
+            return View(s);
         }
         [FilterConfig.CheckLoginStatus]
         public ActionResult Edit(int id)
@@ -127,7 +127,7 @@ namespace Logo.Controllers
                 UpdateSaleTrans(s.SalesID, STrans);
                 return RedirectToAction("Index");
             }
-            return View();
+            return View(s);
         }
         [FilterConfig.CheckLoginStatus]
         public ActionResult Delete(int id)
