@@ -81,6 +81,7 @@ public class BackOfficeTests
         var (url, body) = await site.Post("/Admin/Index", ("LoginName", "admin"), ("LoginPassword", "wrong"));
         Assert.StartsWith("/Admin", url);
         Assert.Contains("Wrong login name or password", body);
+        Assert.Contains("Wrong login name or password", (await site.Post("/Admin/Index", ("LoginName", "admin"), ("LoginPassword", "ADMIN123"))).Body);
         Assert.StartsWith("/Admin", (await site.Get("/Slider/Index")).Url);
 
         await site.SignInAdmin();

@@ -53,6 +53,7 @@ public class CheckoutTests
         await stranger.Get("/Home/Index");
         var (_, refused) = await stranger.Post("/Home/CustomerLogin", ("Mobile", "9500000950"), ("Password", "wrong"));
         Assert.Contains("Wrong mobile or password", refused);
+        Assert.Contains("Wrong mobile or password", (await stranger.Post("/Home/CustomerLogin", ("Mobile", "9500000950"), ("Password", "SECRET"))).Body);
         var (next, _) = await stranger.Post("/Home/DeliveryDetails", ("CustomerName", "Stranger"));
         Assert.Equal("/Home/DeliveryDetails", next);
     }

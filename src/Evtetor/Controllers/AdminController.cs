@@ -20,7 +20,7 @@ namespace Evtetor.Controllers
         {
             string name = form["LoginName"];
             string password = form["LoginPassword"];
-            if (db.CompanyModels.Any(x => x.LoginName == name && x.LoginPassword == password))
+            if (db.CompanyModels.Where(x => x.LoginName == name).ToList().Any(x => x.LoginName == name && x.LoginPassword == password))
             {
                 Session["LoginStatus"] = "Yes";
                 return RedirectToAction("Index", "Product");

@@ -235,8 +235,8 @@ namespace Evtetor.Controllers
         {
             string mobile = form["Mobile"];
             string password = form["Password"];
-            CustomerModel cust = db.CustomerModels.Where(x => x.Mobile == mobile && x.Password == password).FirstOrDefault();
-            if (cust == null)
+            CustomerModel cust = db.CustomerModels.Where(x => x.Mobile == mobile).FirstOrDefault();
+            if (cust == null || cust.Password != password)
             {
                 Session["LoginError"] = "Wrong mobile or password";
                 return RedirectToAction("DeliveryDetails", "Home");
