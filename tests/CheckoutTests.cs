@@ -30,10 +30,10 @@ public class CheckoutTests
     }
 
     // Posts the Initiate form as shown; answers the page reached and the order number stored for the customer.
-    static async Task<(string Url, string OrderNo)> Pay(Site site, string initiatePage, int customerId)
+    static async Task<(string Url, string OrderNo)> Pay(Site site, string initiatePage, int customerId, string amount = null)
     {
         var fields = Regex.Matches(initiatePage, "<input[^>]* name=\"([^\"]+)\"[^>]* value=\"([^\"]*)\"")
-            .Select(m => (m.Groups[1].Value, WebUtility.HtmlDecode(m.Groups[2].Value))).ToArray();
+            .Select(m => (m.Groups[1].Value, m.Groups[1].Value == "Amount" && amount != null ? amount : WebUtility.HtmlDecode(m.Groups[2].Value))).ToArray();
         var (url, _) = await site.Post("/Instamojo/CreateOrder", fields);
         return (url, Site.Scalar("SELECT OrderNo FROM TOrderModels WHERE CustomerID = @c ORDER BY TOrderID DESC LIMIT 1", ("@c", customerId)).ToString());
     }
@@ -41,12 +41,12 @@ public class CheckoutTests
     static string StoredOrder(string orderNo) => Path.Combine(Site.RepoDir, "src/Evtetor/App_Data/Instamojo", orderNo + ".json");
 
     [Fact]
-    public async Task SignedInCustomerFillsDeliveryDetailsAndReachesPaymentWith99AddedUnder1000()
+    public async Task SignedInCustomerFillsDeliveryDetailsAndReachesPaymentWithTheDeliveryChargeAdded()
     {
         var (_, url, body) = await AtPayment(950, "9500000950", 120, 2, 2);
 
         Assert.Equal("/Instamojo/Initiate", url);
-        Assert.Contains("value=\"351\"", body); // 2 x 120 + 5% GST = 252, + 99 delivery under 1000
+        Assert.Contains("value=\"277\"", body); // 2 x 120 + 5% GST = 252, + 25 delivery
         Assert.Equal("1 Test Street", Site.Scalar("SELECT Address FROM CustomerModels WHERE CustomerID = 950"));
 
         var stranger = new Site();
@@ -83,21 +83,22 @@ public class CheckoutTests
     {
         var (site, _, initiate) = await AtPayment(952, "9500000953", 120, 2, 1);
 
-        var (url, orderNo) = await Pay(site, initiate, 952);
+        var (url, orderNo) = await Pay(site, initiate, 952, "1"); // the amount field changed in the browser
 
         Assert.Equal("/Instamojo/Failed", url);
         Assert.Equal(1, Site.Count("SELECT COUNT(*) FROM TOrderTransModels t JOIN TOrderModels o ON o.TOrderID = t.TOrderID WHERE o.OrderNo = @o AND t.ProductID = 952 AND t.Amount = 120", ("@o", orderNo)));
         Assert.Contains("\"status\":\"pending\"", File.ReadAllText(StoredOrder(orderNo)));
+        Assert.Contains("\"amount\":151.0,", File.ReadAllText(StoredOrder(orderNo))); // 120 + 5% GST + 25 delivery
         Assert.Equal(0, Site.Count("SELECT COUNT(*) FROM SalesModels WHERE CustomerID = 952"));
         Assert.Contains("9500000953\tPayment failure failed", Site.SmsLog());
-        Assert.Contains("9000000001\tPayment failure failed, of Cutomer :Buyer 952 Mobile : 9500000953", Site.SmsLog());
+        Assert.Contains("9000000001\tPayment failure failed,151 of Cutomer :Buyer 952 Mobile : 9500000953", Site.SmsLog());
     }
 
     [Fact]
     public async Task PaidOrderBecomesASaleWithItsLinesAndPayment()
     {
         var (site, _, initiate) = await AtPayment(953, "9500000954", 600, 3, 2);
-        Assert.Contains("value=\"1344\"", initiate); // 2 x 600 + 12% GST, no 99 from 1000 on
+        Assert.Contains("value=\"1369\"", initiate); // 2 x 600 + 12% GST + 25 delivery, as the sale records it
         var (_, orderNo) = await Pay(site, initiate, 953);
 
         // Only the test marks the stand-in's order paid, then comes back as the gateway sends the buyer.

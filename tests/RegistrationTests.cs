@@ -64,6 +64,7 @@ public class RegistrationTests
 
         Assert.Equal("/RegistrationPaytm/Failed", (await PaytmAnswers(site, order, "TXN_FAILURE", true)).Url);
         Assert.Equal("/RegistrationPaytm/Failed", (await PaytmAnswers(site, order, "TXN_SUCCESS", false)).Url);
+        Assert.Equal("/RegistrationPaytm/Failed", (await PaytmAnswers(site, order, "PENDING", true)).Url);
 
         Assert.IsType<DBNull>(Site.Scalar("SELECT PaymentStatus FROM RegistrationModels WHERE RegistrationID = 970"));
         Assert.Equal(payments, Site.Count("SELECT COUNT(*) FROM RegistrationPaymentModels WHERE RegistrationID = 970"));

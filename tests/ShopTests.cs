@@ -55,6 +55,10 @@ public class ShopTests
         Assert.Equal("/Home/ShoppingChart", url);
         Assert.DoesNotContain("Shop Cart Pills", after);
         Assert.Contains("Rs 1,45,688.67", after);
+
+        var newcomer = new Site(); // straight to the shop, without the home page
+        Assert.Equal("\"1\"", (await newcomer.Get("/Home/AddShopTransData?iID=932&iQty=1")).Body);
+        Assert.Contains("Shop Cart Pills", (await newcomer.Get("/Home/ShoppingChart")).Body);
     }
 
     [Fact]

@@ -127,6 +127,7 @@ namespace Evtetor.Controllers
 
         public ActionResult ShoppingChart()
         {
+            if (Session["ShopTrans"] == null) Index();
             DataTable ShopTrans = Session["ShopTrans"] as DataTable;
             double TotalShopAmount = 0;
             double TotalGSTAmount = 0;
@@ -214,11 +215,11 @@ namespace Evtetor.Controllers
                 double FinalAmount = 0;
                 if (TotalAmount < 1000)
                 {
-                    FinalAmount = (TotalShopAmount + TotalGSTAmount + 99);
+                    FinalAmount = (TotalShopAmount + TotalGSTAmount + TotalDelivery);
                 }
                 else
                 {
-                    FinalAmount = (TotalShopAmount + TotalGSTAmount + 0);
+                    FinalAmount = (TotalShopAmount + TotalGSTAmount + TotalDelivery);
                 }
 
                 Session["CustomerID"] = newcustid;
@@ -291,6 +292,7 @@ namespace Evtetor.Controllers
         [HttpPost]
         public ActionResult Registration(FormCollection form)
         {
+            if (Session["CaptchaCode"] == null) return RedirectToAction("Registration");
             string code = form["CaptchaCode"];
             string currentcode = Session["CaptchaCode"].ToString();
             if (currentcode == code)
@@ -299,7 +301,7 @@ namespace Evtetor.Controllers
                 regs.ReferalCode = form["RegistrationNo"].ToString();
                 regs.RegistrationDate = TextLib.SetDateDDMMYYYY(form["Date"].ToString());
                 regs.Mobile = form["Mobile"].ToString();
-                regs.Password = form["Password"].ToString();
+                regs.Password = System.Web.Helpers.Crypto.HashPassword(form["Password"].ToString());
                 regs.Email = form["Email"].ToString();
                 regs.CustomerName = form["CustomerName"].ToString();
                 regs.Address = form["Address"].ToString();
@@ -417,9 +419,11 @@ namespace Evtetor.Controllers
         public JsonResult AddShopTransData(int iID, double iQty)
         {
             //Get Setion data
+            if (Session["ShopTrans"] == null) Index();
             DataTable ShopTrans = Session["ShopTrans"] as DataTable;
             //Get Item Data
             ProductModel item = db.ProductModels.Where(x => x.ProductID == iID).SingleOrDefault();
+            if (item == null) return Json(ShopTrans.Rows.Count.ToString(), JsonRequestBehavior.AllowGet);
             int IUnitID = item.UnitID;
             int IGSTSlabID = item.GSTSlabID;
             string IItemName = item.ProductName;
@@ -444,7 +448,7 @@ namespace Evtetor.Controllers
         public ActionResult RemovSTransData(int id)
         {
 
-
+            if (Session["ShopTrans"] == null) Index();
             DataTable ShopTrans = Session["ShopTrans"] as DataTable;
 
             for (int i = ShopTrans.Rows.Count - 1; i >= 0; i--)

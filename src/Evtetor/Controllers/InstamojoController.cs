@@ -53,6 +53,7 @@ namespace Evtetor.Controllers
 
             Random generator = new Random();
             String OrderNo = generator.Next(10000000, 100000000).ToString();
+            while (db.TOrderModels.Any(x => x.OrderNo == OrderNo)) OrderNo = generator.Next(10000000, 100000000).ToString();
             String ErrorMessage = "No Error";
             int User_Id = (int)Session["CustomerID"];
 
@@ -104,7 +105,7 @@ namespace Evtetor.Controllers
                 order.name = paymentData.Name;
                 order.email = paymentData.Email;
                 order.phone = paymentData.ContactNumber;
-                order.amount = paymentData.Amount;
+                order.amount = Math.Round((double)Session["Amount"], 0);
                 order.transaction_id = OrderNo;
                 order.redirect_url = TextLib.GetCurrentWebsiteRoot() + "/Instamojo/Complete";
 
@@ -150,6 +151,7 @@ namespace Evtetor.Controllers
                         Boolean webhookValid = e.IsWebhookValid();
                         Boolean currencyValid = e.IsCurrencyValid();
                         Boolean transactionIdValid = e.IsTransactionIDValid();
+                        ErrorMessage = e.Message;
                     }
                     catch (ConnectionException e)
                     {
@@ -193,10 +195,11 @@ namespace Evtetor.Controllers
                 {
                     return RedirectToAction("Success");
                 }
+                if (order == null) return RedirectToAction("Failed");
                 CustomerModel customer = db.CustomerModels.Where(x => x.CustomerID == order.CustomerID).SingleOrDefault();
             CompanyModel company = db.CompanyModels.Where(x => x.CompanyID == 1).SingleOrDefault();
 
-            String Amt = "";
+            String Amt = payment.amount.ToString();
 
             if (payment.status.ToLower().Equals("completed"))
                 {

@@ -17,11 +17,12 @@ namespace Evtetor.Controllers
     {
         // GET: RegistrationPaytm
         public dbContext db = new dbContext();
-        public static string OrderID;
-        public static string RegistrationID;
-        public static string Amount;
+        public string OrderID;
+        public string RegistrationID;
+        public string Amount;
         public ActionResult Initiate()
         {
+            if (Session["RegistrationID"] == null || Session["Amount"] == null) return RedirectToAction("Package", "Home");
             int regid = (int)Session["RegistrationID"];
             double amt = Convert.ToDouble(Session["Amount"].ToString());
 
@@ -43,19 +44,21 @@ namespace Evtetor.Controllers
         [HttpPost]
         public ActionResult CreateOrder(PaymentInitiateModel paymentData)
         {
+            if (Session["RegistrationID"] == null || Session["Amount"] == null) return RedirectToAction("Package", "Home");
             Random random = new Random();
             int randomNumber;
             randomNumber = random.Next(10000000, 100000000); // Any 8 digit number
             OrderID = randomNumber.ToString();
+            while (db.TRegistrationModels.Any(x => x.OrderNo == OrderID)) OrderID = random.Next(10000000, 100000000).ToString();
             RegistrationID = Session["RegistrationID"].ToString();
-            Amount = paymentData.Amount.ToString();
+            Amount = Session["Amount"].ToString();
             TRegistrationModel tRegistrationModel = new TRegistrationModel();
             var intmax = db.TRegistrationModels.DefaultIfEmpty()
            .Max(r => r == null ? 0 : r.TOrderID);
             tRegistrationModel.TOrderID = intmax + 1;
             tRegistrationModel.RegistrationID = Convert.ToInt32(RegistrationID);
             tRegistrationModel.OrderNo = OrderID;
-            tRegistrationModel.Amount = paymentData.Amount;
+            tRegistrationModel.Amount = Convert.ToDouble(Amount);
             tRegistrationModel.Status = "T";
             db.TRegistrationModels.Add(tRegistrationModel);
             db.SaveChanges();
@@ -140,7 +143,7 @@ namespace Evtetor.Controllers
 
             if (CheckSum.verifyCheckSum(merchantKey, parameters, paytmChecksum))
             {
-                if (parameters["STATUS"] == PAYTM_TXN_SUCCESS || parameters["STATUS"] == PAYTM_TXN_PENDING)
+                if (parameters["STATUS"] == PAYTM_TXN_SUCCESS)
                 {
                     string orderno = parameters["ORDERID"];
                     var order = db.TRegistrationModels.Where(x => x.OrderNo.Equals(orderno)).SingleOrDefault();
@@ -159,7 +162,7 @@ namespace Evtetor.Controllers
                     subject = order.Amount.ToString();
                     payment.GetwayPaymentID = parameters["GATEWAYNAME"];
                     payment.PaymentStatus = parameters["STATUS"];
-                    payment.OrderID = order.RegistrationID.ToString();
+                    payment.OrderID = order.OrderNo;
                     payment.TransactionID = parameters["TXNID"];
                     payment.RegistrationID = order.RegistrationID;
                     db.RegistrationPaymentModels.Add(payment);
@@ -175,11 +178,11 @@ namespace Evtetor.Controllers
                             twentetwenty.SaveChanges();
                         }
                     }
-                    string message1 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=Dear " + regis.CustomerName + ", Thank You, You are successfully registered with Greenleaf Medicals Your registrationID is " + regis.ReferalCode + " For any query contact us https://www.greenleafmedicals.example/Home/Contact&template_id=1207162123568034775";
+                    string message1 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=Dear " + Uri.EscapeDataString(regis.CustomerName) + ", Thank You, You are successfully registered with Greenleaf Medicals Your registrationID is " + regis.ReferalCode + " For any query contact us https://www.greenleafmedicals.example/Home/Contact&template_id=1207162123568034775";
 
                     TextLib.SendSMS(message1);
 
-                    string message2 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=" + regis.CustomerName + ", Registered with us, Membership ID: " + regis.ReferalCode + " and receipt Amount Rs " + subject + " - Greenleaf Medicals.&template_id=1207162166301357609";
+                    string message2 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=" + Uri.EscapeDataString(regis.CustomerName) + ", Registered with us, Membership ID: " + regis.ReferalCode + " and receipt Amount Rs " + subject + " - Greenleaf Medicals.&template_id=1207162166301357609";
                     TextLib.SendSMS(message2);
 
                     return RedirectToAction("Success");

@@ -16,7 +16,7 @@ namespace Evtetor.Models
             ((IObjectContextAdapter)context).ObjectContext.CreateDatabase();
 
             context.CompanyModels.Add(new CompanyModel { CompanyID = 1, CompanyName = "Greenleaf Medicals", CompanyMobile = "9000000001", InvoicePrefix = "GLM", LoginName = "admin", LoginPassword = "admin123" });
-            context.CautionModels.Add(new CautionModel { CautionID = 1, CautionMessage = "Free delivery on orders of Rs 1,000 and above." });
+            context.CautionModels.Add(new CautionModel { CautionID = 1, CautionMessage = "The delivery charge of each product is added at checkout." });
             context.UnitModels.Add(new UnitModel { UnitID = 1, UnitName = "Nos" });
             context.UnitModels.Add(new UnitModel { UnitID = 2, UnitName = "Strip" });
             context.UnitModels.Add(new UnitModel { UnitID = 3, UnitName = "Bottle" });
