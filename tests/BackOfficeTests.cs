@@ -68,7 +68,7 @@ public class BackOfficeTests
     {
         var (_, body) = await site.Get($"/{ctl}/Delete/{id}");
         Assert.Contains(name, body);
-        await site.Post($"/{ctl}/Delete/{id}");
+        await site.Post($"/{ctl}/Delete/{id}", Hidden(body).ToArray());
         Assert.Equal(0, Site.Count($"SELECT COUNT(*) FROM {ctl}Models WHERE {key} = {id}"));
     }
 
@@ -117,6 +117,8 @@ public class BackOfficeTests
 
         int dealer = await Create(site, "Dealer", "DealerID", "DealerName", "BO Dealer " + tag, ("Mobile", "9000000901"), ("Address", "Main road"));
         await Edit(site, "Dealer", "DealerID", "DealerName", dealer, "BO Dealer B " + tag, ("Mobile", "9000000902"), ("Address", "Main road"));
+        await site.Post($"/Dealer/Delete/{dealer}"); // as another site's page would post it, with no token
+        Assert.Equal(1, Site.Count($"SELECT COUNT(*) FROM DealerModels WHERE DealerID = {dealer}"));
         await Delete(site, "Dealer", "DealerID", dealer, "BO Dealer B " + tag);
 
         int slider = await Create(site, "Slider", "SliderID", "SliderTitle", "BO Slide " + tag);

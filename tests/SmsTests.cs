@@ -24,9 +24,10 @@ public class SmsTests
             ("Sender", "I7SNDR"), ("RequestID", "i7camp"), ("RouteID", "i7route"), ("SMSType", "i7type"));
         Assert.Contains("value=\"I7SNDR\"", (await site.Get("/SMS/SMSSetup")).Body);
 
-        var (url, _) = await site.Post("/SMS/SMSSingle", ("Mobile", "9990799000"), ("Message", "i7 setup check"));
+        var (url, body) = await site.Post("/SMS/SMSSingle", ("Mobile", "9990799000"), ("Message", "i7 setup check"));
 
         Assert.EndsWith("/SMS/SMSSingle", url);
+        Assert.Contains("ShowMessage('SMS Send Successfully!')", body);
         Assert.Equal(0, Convert.ToInt32(Site.Scalar("SELECT CustomerID FROM SMSTransModels WHERE Mobile = '9990799000'")));
         // The stand-in's request log holds the whole gateway URL.
         var line = File.ReadAllLines(Path.Combine(Site.RepoDir, ".run/gateway.log")).Last(l => l.Contains("contacts=9990799000"));

@@ -118,6 +118,7 @@ namespace Evtetor.Controllers
 
         // POST: Dealer/Delete/5
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(int id, FormCollection collection)
         {
 

@@ -58,7 +58,7 @@ namespace Evtetor.Controllers
             }
             TextLib.SendSMS(s.Mobile, s.Message, "English");
             string SweetMessage = "SMS Send Successfully!";
-            ViewBag.SweetMessage = "ShowMessage('" + SweetMessage + "');";
+            TempData["SweetMessage"] = "ShowMessage('" + SweetMessage + "');";
             return RedirectToAction("SMSProduct");
         }
         // -------------------------
@@ -96,7 +96,7 @@ namespace Evtetor.Controllers
             }
             TextLib.SendSMS(s.Mobile, s.Message, "English");
             string SweetMessage = "SMS Send Successfully!";
-            ViewBag.SweetMessage = "ShowMessage('" + SweetMessage + "');";
+            TempData["SweetMessage"] = "ShowMessage('" + SweetMessage + "');";
             return RedirectToAction("SMSSingle");
         }
         // -------------------------
@@ -108,8 +108,8 @@ namespace Evtetor.Controllers
         [HttpPost]
         public ActionResult SMSMultiple(SendSMS s,FormCollection form)
         {
-            string CustomerIDS = form["CustomerIDs"].ToString();
-            string[] strSplit = CustomerIDS.Split(",".ToCharArray());
+            string CustomerIDS = Convert.ToString(form["CustomerIDs"]);
+            string[] strSplit = CustomerIDS.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             int i;
             string strMobile;
             for (i = 0; i <= strSplit.Length - 1; i++)
@@ -183,7 +183,7 @@ namespace Evtetor.Controllers
             int templeteid = Convert.ToInt32(TempleteID);
             var d = db.SMSTempleteModels.Where(x => x.SMSTempleteID == templeteid).SingleOrDefault();
             db.Dispose();
-            return Json(d.Message, JsonRequestBehavior.AllowGet);
+            return Json(d == null ? "" : d.Message, JsonRequestBehavior.AllowGet);
         }
         [HttpPost]
         public ActionResult GetProductLinkMessage(string ProductID)
@@ -250,6 +250,10 @@ namespace Evtetor.Controllers
             else if (Len > 480 && Len <= 640)
             {
                 msg = 4;
+            }
+            else if (Len > 640)
+            {
+                msg = (Len + 159) / 160;
             }
             return msg;
         }
