@@ -120,6 +120,23 @@ public class SaleTests
     }
 
     [Fact]
+    public async Task CreateEditAndConfirmSendAStrangerToSignIn()
+    {
+        int id = await NewSale(await SignedIn(), (911, 1, 120, "P"));
+        long sales = Site.Count("SELECT COUNT(*) FROM SalesModels");
+        string sms = Site.SmsLog();
+        var stranger = new Site();
+
+        Assert.StartsWith("/Admin", (await stranger.Post("/Sale/Create", ("SalesDate", "2026-01-16"), ("CompanyID", "1"), ("SerialNo", "Inv/X/1"), ("CustomerID", "913"))).Url);
+        Assert.StartsWith("/Admin", (await stranger.Post("/Sale/Edit", ("SalesID", id.ToString()), ("SalesDate", "2026-01-16"), ("CompanyID", "1"), ("SerialNo", "Inv/X/2"), ("CustomerID", "913"))).Url);
+        Assert.StartsWith("/Admin", (await stranger.Get($"/Sale/Confirm/{id}")).Url);
+
+        Assert.Equal(sales, Site.Count("SELECT COUNT(*) FROM SalesModels"));
+        Assert.NotEqual("Inv/X/2", SerialNo(id));
+        Assert.Equal(sms, Site.SmsLog());
+    }
+
+    [Fact]
     public async Task PrintPreviewsWriteAPdfOfTheSale()
     {
         var site = await SignedIn();

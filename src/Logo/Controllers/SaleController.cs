@@ -49,6 +49,7 @@ namespace Logo.Controllers
             return View();
         }
         [HttpPost]
+        [FilterConfig.CheckLoginStatus]
         public ActionResult Create(SalesModel s, FormCollection form)
         {
             ModelState.Remove("SerialNo");
@@ -106,12 +107,14 @@ namespace Logo.Controllers
             Session.Add("STrans", STrans);
             ViewData["PageTitle"] = "Sale Manager";
             var data = db.SalesModels.Where(x => x.SalesID == id).FirstOrDefault();
+            if (data == null) return HttpNotFound();
             var CompID = Convert.ToInt32(data.CustomerID);
             var sID = id.ToString();
             ViewBag.TransData = string.Format("LoadTransData('{0}','{1}');", sID, CompID);
             return View(data);
         }
         [HttpPost]
+        [FilterConfig.CheckLoginStatus]
         public ActionResult Edit(SalesModel s, FormCollection form)
         {
             ModelState.Remove("SerialNo");
@@ -413,6 +416,7 @@ namespace Logo.Controllers
             ViewData["id"] = id;
             return View();
         }
+        [FilterConfig.CheckLoginStatus]
         public ActionResult Confirm(int id)
         {
             var data = db.SalesModels.Where(x => x.SalesID == id).SingleOrDefault();

@@ -476,10 +476,10 @@ namespace Logo.Migrations
 	                        -- interfering with SELECT statements.
 	                        SET NOCOUNT ON;
                             UPDATE[dbo].[UserLog]
-                           SET [name] = STRING_AGG(@name, '|||')
-                             ,[username] = STRING_AGG(@username, '|||')
-                             ,[giventimestamp] = STRING_AGG(@giventimestamp, '|||')
-                             ,[action] = CASE WHEN STRING_AGG(@action, '|||') LIKE '%Deleted%' THEN CASE WHEN CHARINDEX('|||', [action]) <> 0 THEN RIGHT([action],LEN([action])-CHARINDEX('|||', [action],CHARINDEX('|||', [action]))-2) ELSE '' END ELSE STRING_AGG(@action, '|||') END
+                           SET [name] = CONCAT([name], '|||', @name)
+                             ,[username] = CONCAT([username], '|||', @username)
+                             ,[giventimestamp] = CONCAT([giventimestamp], '|||', @giventimestamp)
+                             ,[action] = CASE WHEN @action LIKE '%Deleted%' THEN CASE WHEN CHARINDEX('|||', [action]) <> 0 THEN RIGHT([action],LEN([action])-CHARINDEX('|||', [action],CHARINDEX('|||', [action]))-2) ELSE '' END ELSE CONCAT([action], '|||', @action) END
                          WHERE id = @id
                      
                      IF @@ROWCOUNT = 0
@@ -532,10 +532,10 @@ namespace Logo.Migrations
                 " CONSTRAINT [PK_dbo.UserLog] PRIMARY KEY CLUSTERED ( [id] ASC )WITH (STATISTICS_NORECOMPUTE = OFF, IGNORE_DUP_KEY = OFF) " +
                 ") ON [PRIMARY] " +
 
-                "GO " +
+                "\nGO\n" +
 
                 "ALTER TABLE [dbo].[UserLog] ADD  CONSTRAINT [DF_dbo_UserLog_id]  DEFAULT ((0)) FOR [id] " +
-                "GO"
+                "\nGO"
 
                 );
         }
@@ -550,19 +550,19 @@ namespace Logo.Migrations
                 "SELECT @MyActivity = CASE WHEN NOT EXISTS (SELECT i.BillId FROM inserted i) THEN 'Deleted' " +
                  "                            WHEN EXISTS (SELECT d.BillId FROM deleted d) THEN 'Modified' " +
                    "                     ELSE 'Added' END;  " +
-           "         INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-           "       SELECT  ISNULL(i.BillId,d.BillId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-             "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.BillId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+           "         DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+           "       SELECT  @idi = ISNULL(i.BillId,d.BillId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+             "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.BillId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
             "    FROM inserted i FULL OUTER JOIN deleted d ON i.BillId = d.BillId " +
                 "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-            "    			@id = idi " +
-               "     		,@name = namei " +
-              "      		,@username = usernamei " +
-            "    		,@giventimestamp = giventimestampi " +
-               "  		,@action = actioni " +
+            "    			@id = @idi " +
+               "     		,@name = @namei " +
+              "      		,@username = @usernamei " +
+            "    		,@giventimestamp = @giventimestampi " +
+               "  		,@action = @actioni " +
                " END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[InstallmentTabletTrigger] " +
                "ON[dbo].[InstallmentTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -572,19 +572,19 @@ namespace Logo.Migrations
                " SELECT @MyActivity = CASE WHEN NOT EXISTS (SELECT i.InstallmentId FROM inserted i) THEN 'Deleted' " +
                "                            WHEN EXISTS (SELECT d.InstallmentId FROM deleted d) THEN 'Modified' " +
                  "                          ELSE 'Added' END;  " +
-              "      INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-           "        SELECT  ISNULL(i.InstallmentId,d.InstallmentId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-            "     CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.InstallmentId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+              "      DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+           "        SELECT  @idi = ISNULL(i.InstallmentId,d.InstallmentId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+            "     @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.InstallmentId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
            "     FROM inserted i FULL OUTER JOIN deleted d ON i.InstallmentId = d.InstallmentId " +
                "         EXEC [dbo].[SP_UserLogTableIUD]  " +
-           "     			@id = idi " +
-              "      		,@name = namei " +
-             "       		,@username = usernamei " +
-          "        		,@giventimestamp = giventimestampi " +
-               " 		,@action = actioni " +
+           "     			@id = @idi " +
+              "      		,@name = @namei " +
+             "       		,@username = @usernamei " +
+          "        		,@giventimestamp = @giventimestampi " +
+               " 		,@action = @actioni " +
                " END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[ItemTabletTrigger] " +
                "ON[dbo].[ItemTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -594,19 +594,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.ItemId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.ItemId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.ItemId,d.ItemId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.ItemId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.ItemId,d.ItemId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.ItemId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.ItemId = d.ItemId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[LocationTabletTrigger] " +
                "ON[dbo].[LocationTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -616,19 +616,19 @@ namespace Logo.Migrations
                "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.LocationId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.LocationId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.LocationId,d.LocationId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.LocationId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.LocationId,d.LocationId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.LocationId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.LocationId = d.LocationId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO" +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[SupplierTabletTrigger] " +
                "ON[dbo].[SupplierTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -638,19 +638,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.SupplierId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.SupplierId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.SupplierId,d.SupplierId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.SupplierId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.SupplierId,d.SupplierId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.SupplierId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.SupplierId = d.SupplierId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[CustomerTabletTrigger] " +
                "ON[dbo].[CustomerTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -660,19 +660,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.CustomerId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.CustomerId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.CustomerId,d.CustomerId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.CustomerId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.CustomerId,d.CustomerId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.CustomerId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.CustomerId = d.CustomerId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[StaffTabletTrigger] " +
                "ON[dbo].[StaffTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -682,19 +682,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.StaffId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.StaffId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.StaffId,d.StaffId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.StaffId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.StaffId,d.StaffId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.StaffId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.StaffId = d.StaffId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[StudentTabletTrigger] " +
                "ON[dbo].[StudentTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -704,19 +704,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.StudentId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.StudentId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.StudentId,d.StudentId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.StudentId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.StudentId,d.StudentId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.StudentId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.StudentId = d.StudentId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[SubjectTabletTrigger] " +
                "ON[dbo].[SubjectTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -726,19 +726,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.SubjectId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.SubjectId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.SubjectId,d.SubjectId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.SubjectId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.SubjectId,d.SubjectId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.SubjectId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.SubjectId = d.SubjectId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[SubjectMapTabletTrigger] " +
                "ON[dbo].[SubjectMapTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -748,19 +748,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.SubjectMapId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.SubjectMapId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.SubjectMapId,d.SubjectMapId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.SubjectMapId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.SubjectMapId,d.SubjectMapId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.SubjectMapId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.SubjectMapId = d.SubjectMapId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[StaffSalaryTabletTrigger] " +
                "ON[dbo].[StaffSalaryTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -770,19 +770,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.SalaryId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.SalaryId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.SalaryId,d.SalaryId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.SalaryId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.SalaryId,d.SalaryId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.SalaryId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.SalaryId = d.SalaryId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[DepartmentTabletTrigger] " +
                "ON[dbo].[DepartmentTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -792,19 +792,19 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.DepartmentId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.DepartmentId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.DepartmentId,d.DepartmentId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.DepartmentId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.DepartmentId,d.DepartmentId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.DepartmentId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.DepartmentId = d.DepartmentId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; " +
 
-                "GO " +
+                "\nGO\n" +
 
                "CREATE TRIGGER [dbo].[StudentCategoryTabletTrigger] " +
                "ON[dbo].[StudentCategoryTablet]   FOR INSERT, UPDATE, DELETE AS  " +
@@ -814,16 +814,16 @@ namespace Logo.Migrations
               "    SELECT @MyActivity =  CASE WHEN NOT EXISTS (SELECT i.StudentCategoryId FROM inserted i) THEN 'Deleted' " +
               "                             WHEN EXISTS (SELECT d.StudentCategoryId FROM deleted d) THEN 'Modified' " +
                     "                       ELSE 'Added' END;  " +
-               "    INSERT INTO[dbo].[UserLog] ([id],[name],[username],[giventimestamp],[action]) " +
-               "    SELECT  ISNULL(i.StudentCategoryId,d.StudentCategoryId),ISNULL(i.CreateByName,d.CreateByName),ISNULL(i.CreateByUsername,d.CreateByUsername),convert(nvarchar,getdate(),106), " +
-               "    CASE WHEN @MyActivity = 'Deleted' THEN 'love is in the air for ' + convert(nvarchar,d.StudentCategoryId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
+               "    DECLARE @idi int, @namei nvarchar(2000), @usernamei nvarchar(2000), @giventimestampi nvarchar(2000), @actioni nvarchar(2000); " +
+               "    SELECT  @idi = ISNULL(i.StudentCategoryId,d.StudentCategoryId),@namei = ISNULL(i.CreateByName,d.CreateByName),@usernamei = ISNULL(i.CreateByUsername,d.CreateByUsername),@giventimestampi = convert(nvarchar,getdate(),106), " +
+               "    @actioni = CASE WHEN @MyActivity = 'Deleted' THEN 'Deleted for ' + convert(nvarchar,d.StudentCategoryId) + ' at ' + REPLACE(CONVERT(VARCHAR(8), getdate(), 108),':','/') ELSE @MyActivity END " +
               "     FROM inserted i FULL OUTER JOIN deleted d ON i.StudentCategoryId = d.StudentCategoryId " +
               "        EXEC [dbo].[SP_UserLogTableIUD]  " +
-              "    			@id = idi " +
-              "      		,@name = namei " +
-              "      		,@username = usernamei " +
-              "    		,@giventimestamp = giventimestampi " +
-              "  		,@action = actioni " +
+              "    			@id = @idi " +
+              "      		,@name = @namei " +
+              "      		,@username = @usernamei " +
+              "    		,@giventimestamp = @giventimestampi " +
+              "  		,@action = @actioni " +
              "  END; "
 
                 );
