@@ -434,7 +434,7 @@ namespace Evtetor.Controllers
             double dGST = Convert.ToDouble(gstslab.PercentValue);
             double dQuantity = iQty;
             double dRate = dQuantity * item.Rate;
-            double dGSTAmount = (dRate * Convert.ToDouble(dGST)) / 100;
+            double dGSTAmount = (dRate * dGST) / 100;
             ShopTrans.Rows.Add(TextLib.GetMaxDataTableColoumn(ShopTrans, "SerNo") + 1,
                 iID, IItemName, IItemShortDescription, IItemPicture, dQuantity, IUnitID, item.Rate, dRate, dGST, dGSTAmount, IDeliveryCharge);
 

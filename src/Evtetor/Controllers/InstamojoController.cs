@@ -61,7 +61,7 @@ namespace Evtetor.Controllers
             int maxInvoice = db.TOrderModels.DefaultIfEmpty().Max(r => r == null ? 0 : r.TOrderID);
             asad.TOrderID = maxInvoice + 1;
             int Invoice = asad.TOrderID;
-            asad.CustomerID = Convert.ToInt32(User_Id);
+            asad.CustomerID = User_Id;
             asad.OrderNo = OrderNo;
             asad.Status = "T";
             db.TOrderModels.Add(asad);

@@ -285,10 +285,7 @@ namespace Evtetor.Controllers
         public ActionResult GetGSTPercent(int ID)
         {
 
-            GSTSlabModel SLAB = new GSTSlabModel();
-
-
-            SLAB = db.GSTSlabModels.Where(x => x.GSTSlabID == ID).SingleOrDefault();
+            GSTSlabModel SLAB = db.GSTSlabModels.Where(x => x.GSTSlabID == ID).SingleOrDefault();
 
 
             Double gst = (SLAB.PercentValue + 100);

@@ -2,7 +2,6 @@ using Evtetor.Models;
 using Newtonsoft.Json;
 using Paytm;
 using paytm;
-using Paytm;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -35,7 +35,7 @@ namespace Evtetor.Controllers
             using (dbContext context = new dbContext())
             {
                 SMSTransModel smstrans = new SMSTransModel();
-                int max = context.SMSTransModels.DefaultIfEmpty().Max(r => r == null ? 0 : (int)r.SMSTransID);
+                int max = context.SMSTransModels.DefaultIfEmpty().Max(r => r == null ? 0 : r.SMSTransID);
                 smstrans.SMSTransID = max + 1;
                 smstrans.SMSDate = DateTime.Now;
                 smstrans.SMSCount = MessageCount(s.Message.Length);
@@ -73,7 +73,7 @@ namespace Evtetor.Controllers
             using (dbContext context = new dbContext())
             {
                 SMSTransModel smstrans = new SMSTransModel();
-                int max = context.SMSTransModels.DefaultIfEmpty().Max(r => r == null ? 0 : (int)r.SMSTransID);
+                int max = context.SMSTransModels.DefaultIfEmpty().Max(r => r == null ? 0 : r.SMSTransID);
                 smstrans.SMSTransID = max + 1;
                 smstrans.SMSDate = DateTime.Now;
                 smstrans.SMSCount = MessageCount(s.Message.Length);
@@ -118,7 +118,7 @@ namespace Evtetor.Controllers
                 strMobile = DataLib.GetCellItems("Select Mobile From CustomerModels Where CustomerID =" + customerId.ToString());
                 TextLib.SendSMS(strMobile, s.Message, "English");
                 SMSTransModel smstrans = new SMSTransModel();
-                int max = db.SMSTransModels.DefaultIfEmpty().Max(r => r == null ? 0 : (int)r.SMSTransID);
+                int max = db.SMSTransModels.DefaultIfEmpty().Max(r => r == null ? 0 : r.SMSTransID);
                 smstrans.SMSTransID = max + 1;
                 smstrans.SMSDate = DateTime.Now;
                 smstrans.SMSCount = MessageCount(s.Message.Length);

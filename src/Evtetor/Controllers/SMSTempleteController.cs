@@ -33,7 +33,7 @@ namespace Evtetor.Controllers
                 return View();
             }
 
-            int max = db.SMSTempleteModels.DefaultIfEmpty().Max(r => r == null ? 0 : (int)r.SMSTempleteID);
+            int max = db.SMSTempleteModels.DefaultIfEmpty().Max(r => r == null ? 0 : r.SMSTempleteID);
             sms.SMSTempleteID = max + 1;
             if (ModelState.IsValid)
             {

@@ -108,7 +108,7 @@ namespace Logo.Controllers
             ViewData["PageTitle"] = "Sale Manager";
             var data = db.SalesModels.Where(x => x.SalesID == id).FirstOrDefault();
             if (data == null) return HttpNotFound();
-            var CompID = Convert.ToInt32(data.CustomerID);
+            var CompID = data.CustomerID;
             var sID = id.ToString();
             ViewBag.TransData = string.Format("LoadTransData('{0}','{1}');", sID, CompID);
             return View(data);
