@@ -57,14 +57,14 @@ namespace Evtetor.Controllers
             String ErrorMessage = "No Error";
             int User_Id = (int)Session["CustomerID"];
 
-            TOrderModel asad = new TOrderModel();
+            TOrderModel tOrder = new TOrderModel();
             int maxInvoice = db.TOrderModels.DefaultIfEmpty().Max(r => r == null ? 0 : r.TOrderID);
-            asad.TOrderID = maxInvoice + 1;
-            int Invoice = asad.TOrderID;
-            asad.CustomerID = User_Id;
-            asad.OrderNo = OrderNo;
-            asad.Status = "T";
-            db.TOrderModels.Add(asad);
+            tOrder.TOrderID = maxInvoice + 1;
+            int Invoice = tOrder.TOrderID;
+            tOrder.CustomerID = User_Id;
+            tOrder.OrderNo = OrderNo;
+            tOrder.Status = "T";
+            db.TOrderModels.Add(tOrder);
             db.SaveChanges();
 
 

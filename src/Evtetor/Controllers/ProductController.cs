@@ -45,8 +45,8 @@ namespace Evtetor.Controllers
                 }
 
 
-                int maxInvoice = db.ProductModels.DefaultIfEmpty().Max(r => r == null ? 0 : r.ProductID);
-                p.ProductID = maxInvoice + 1;
+                int maxid = db.ProductModels.DefaultIfEmpty().Max(r => r == null ? 0 : r.ProductID);
+                p.ProductID = maxid + 1;
 
 
                 p.Picture = TextLib.UploadFilewithHTMLControl("FileUpload", "Product" + p.ProductID.ToString());

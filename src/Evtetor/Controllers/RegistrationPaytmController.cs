@@ -149,7 +149,7 @@ namespace Evtetor.Controllers
                     var regis = db.RegistrationModels.Where(x => x.RegistrationID == order.RegistrationID).SingleOrDefault();
 
                     var setting = db.CompanyModels.Where(x => x.CompanyID == 1).SingleOrDefault();
-                    string subject = "";
+                    string amount = "";
 
                     RegistrationPaymentModel payment = new RegistrationPaymentModel();
                     var intmaxpay = db.RegistrationPaymentModels.DefaultIfEmpty()
@@ -158,7 +158,7 @@ namespace Evtetor.Controllers
                     payment.PaymentMode = "Online";
                     payment.RecieptDate = DateTime.Today;
                     payment.Amount = order.Amount;
-                    subject = order.Amount.ToString();
+                    amount = order.Amount.ToString();
                     payment.GetwayPaymentID = parameters["GATEWAYNAME"];
                     payment.PaymentStatus = parameters["STATUS"];
                     payment.OrderID = order.OrderNo;
@@ -168,20 +168,20 @@ namespace Evtetor.Controllers
                     db.SaveChanges();
 
 
-                    using (var twentetwenty = new dbContext())
+                    using (var dc = new dbContext())
                     {
-                        var Registration = twentetwenty.RegistrationModels.SingleOrDefault(b => b.RegistrationID == order.RegistrationID);
+                        var Registration = dc.RegistrationModels.SingleOrDefault(b => b.RegistrationID == order.RegistrationID);
                         if (Registration != null)
                         {
                             Registration.PaymentStatus = "Paid";
-                            twentetwenty.SaveChanges();
+                            dc.SaveChanges();
                         }
                     }
                     string message1 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=Dear " + Uri.EscapeDataString(regis.CustomerName) + ", Thank You, You are successfully registered with Greenleaf Medicals Your registrationID is " + regis.ReferalCode + " For any query contact us https://www.greenleafmedicals.example/Home/Contact&template_id=1207162123568034775";
 
                     TextLib.SendSMS(message1);
 
-                    string message2 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=" + Uri.EscapeDataString(regis.CustomerName) + ", Registered with us, Membership ID: " + regis.ReferalCode + " and receipt Amount Rs " + subject + " - Greenleaf Medicals.&template_id=1207162166301357609";
+                    string message2 = System.Configuration.ConfigurationManager.AppSettings["SMSGateway"] + "/app/smsapi/index.php?key=YOUR_SMS_API_KEY&campaign=11609&routeid=7&type=text&contacts=" + regis.Mobile + "&senderid=MEDSMS&msg=" + Uri.EscapeDataString(regis.CustomerName) + ", Registered with us, Membership ID: " + regis.ReferalCode + " and receipt Amount Rs " + amount + " - Greenleaf Medicals.&template_id=1207162166301357609";
                     TextLib.SendSMS(message2);
 
                     return RedirectToAction("Success");

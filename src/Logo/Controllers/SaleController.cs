@@ -108,9 +108,9 @@ namespace Logo.Controllers
             ViewData["PageTitle"] = "Sale Manager";
             var data = db.SalesModels.Where(x => x.SalesID == id).FirstOrDefault();
             if (data == null) return HttpNotFound();
-            var CompID = data.CustomerID;
+            var CustID = data.CustomerID;
             var sID = id.ToString();
-            ViewBag.TransData = string.Format("LoadTransData('{0}','{1}');", sID, CompID);
+            ViewBag.TransData = string.Format("LoadTransData('{0}','{1}');", sID, CustID);
             return View(data);
         }
         [HttpPost]
@@ -124,7 +124,7 @@ namespace Logo.Controllers
                 s.SaleValue = DataLib.DataTableColumnSumDouble(STrans, "Amount");
                 s.SaleGST = DataLib.DataTableColumnSumDouble(STrans, "GSTAmount");
                 s.SaleTotal = s.SaleValue + s.SaleGST;
-                string invPefix = DataLib.GetCellItems("Select CompanyID From SalesModels Where SalesID="+s.SalesID.ToString()+"");
+                string companyID = DataLib.GetCellItems("Select CompanyID From SalesModels Where SalesID="+s.SalesID.ToString()+"");
                 db.Entry(s).State = System.Data.Entity.EntityState.Modified;
                 db.SaveChanges();
                 UpdateSaleTrans(s.SalesID, STrans);
@@ -135,14 +135,14 @@ namespace Logo.Controllers
         [FilterConfig.CheckLoginStatus]
         public ActionResult Delete(int id)
         {
-            var z = db.SalesModels.Where(x => x.SalesID == id);
-            db.SalesModels.RemoveRange(z);
+            var sales = db.SalesModels.Where(x => x.SalesID == id);
+            db.SalesModels.RemoveRange(sales);
             db.SaveChanges();
-            var a = db.SalesTransModels.Where(x => x.SalesID == id);
-            db.SalesTransModels.RemoveRange(a);
+            var lines = db.SalesTransModels.Where(x => x.SalesID == id);
+            db.SalesTransModels.RemoveRange(lines);
             db.SaveChanges();
-            var b = db.PaymentModels.Where(x => x.SaleID == id);
-            db.PaymentModels.RemoveRange(b);
+            var payments = db.PaymentModels.Where(x => x.SaleID == id);
+            db.PaymentModels.RemoveRange(payments);
             db.SaveChanges();
             return RedirectToAction("Index");
 
@@ -371,10 +371,10 @@ namespace Logo.Controllers
         }
         public JsonResult GetSaleNo(int CompID)
         {
-            string itmName = DataLib.GetCellItems("Select InvoicePrefix from CompanyModels where CompanyID = " + CompID.ToString() + "");
+            string invoicePrefix = DataLib.GetCellItems("Select InvoicePrefix from CompanyModels where CompanyID = " + CompID.ToString() + "");
             int Maxbill = db.SalesModels.Where(x => x.CompanyID == CompID).DefaultIfEmpty().Max(x => x == null ? 0 : x.SalesID);
             Maxbill++;
-            var serialNo = "Inv/" + itmName + "/" + Maxbill.ToString();
+            var serialNo = "Inv/" + invoicePrefix + "/" + Maxbill.ToString();
             return Json(serialNo, JsonRequestBehavior.AllowGet);
         }
         public ActionResult PrintPreview(int id)
